@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Any trigger contact bursts the balloon: it spawns its bomb and a splash, then removes itself.
+/// </summary>
+public class Balloon_Drop : MonoBehaviour
+{
+    public GameObject splash;
+    public GameObject bomb;
+
+    private void OnTriggerEnter(Collider other)
+    {
+        GameObject bomb1 = Instantiate(bomb, transform.position, transform.rotation) as GameObject;
+        GameObject blob = Instantiate(splash, transform.position, transform.rotation) as GameObject;
+        ParticleSystem burst = blob.GetComponent<ParticleSystem>();
+        burst.Play();
+        Destroy(gameObject);
+        float totalDuration = burst.duration + burst.startLifetime;
+        // Splash stays for its duration plus its particle lifetime.
+        Destroy(blob, totalDuration);
+    }
+}

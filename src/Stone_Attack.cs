@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no members; all behaviour comes from Attack_Attackables.
+/// </summary>
+public class Stone_Attack : Attack_Attackables
+{
+
+}
