@@ -40,8 +40,9 @@ public class SwipeCaller : MonoBehaviour
         {
             Debug.Log("swiping left");
             lookPosition = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z - 10);
-            // Stops at the last rock; further left swipes re-aim at it.
-            if ((index + 1) < rocks.Length)
+            // Steps only in the frame of the swipe (the flag lasts one frame more) and stops at the
+            // last rock; further left swipes re-aim at it.
+            if (swipeControls.SwipeLeft && (index + 1) < rocks.Length)
             {
                 index += 1;
                 right = rocks[index];
@@ -80,8 +81,8 @@ public class SwipeCaller : MonoBehaviour
 
             lookPosition = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z + 10);
 
-            // Stops at the first rock, index 0.
-            if ((index - 1) >= 0)
+            // Steps only in the frame of the swipe and stops at the first rock, index 0.
+            if (swipeControls.SwipeRight && (index - 1) >= 0)
             {
                 index -= 1;
                 left = rocks[index];
