@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// SwipeLeft and SwipeRight are true for the one frame in which a press (mouse or first touch)
-/// dragged further than deadZone and was released.
+/// SwipeLeft and SwipeRight are true for the one frame in which a press dragged further than
+/// deadZone and was released. On a phone the engine reports the first touch as the mouse.
 /// </summary>
 public class Swipe_Mechanics : MonoBehaviour
 {
     public float deadZone = 100;
     private bool swipeLeft, swipeRight, isDragging;
-    private Vector2 startPosition;
+    private Vector3 startPosition;
 
     public bool SwipeLeft { get { return swipeLeft; } }
     public bool SwipeRight { get { return swipeRight; } }
@@ -16,26 +16,15 @@ public class Swipe_Mechanics : MonoBehaviour
     void Update()
     {
         swipeLeft = swipeRight = false;
-        Vector2 position = Input.mousePosition;
-        bool pressed = Input.GetMouseButtonDown(0);
-        bool released = Input.GetMouseButtonUp(0);
-        if (Input.touchCount > 0)
-        {
-            Touch touch = Input.GetTouch(0);
-            position = touch.position;
-            pressed = touch.phase == TouchPhase.Began;
-            released = touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled;
-        }
-
-        if (pressed)
+        if (Input.GetMouseButtonDown(0))
         {
             isDragging = true;
-            startPosition = position;
+            startPosition = Input.mousePosition;
         }
-        else if (released && isDragging)
+        else if (Input.GetMouseButtonUp(0) && isDragging)
         {
             isDragging = false;
-            float drag = position.x - startPosition.x;
+            float drag = Input.mousePosition.x - startPosition.x;
             swipeLeft = drag < -deadZone;
             swipeRight = drag > deadZone;
         }

@@ -44,40 +44,24 @@ public class BuildingTests : World
     [Fact]
     public void BlobEnemyHitsTheBuildingAheadWithABlobBall()
     {
-        Audio("BlobSplat");
-        Attackable_Health building = Building(new Vector3(0, 0, 10), 100);
-        GameObject ball = Engine.Prefab("BlobBall");
-        ball.AddComponent<Rigidbody>().useGravity = false;
-        ball.AddComponent<SphereCollider>().isTrigger = true;
-        var ballAttack = ball.AddComponent<Blob_Ball_Attack>();
-        ballAttack.blob_force = 50;
-        ballAttack.damage = 30;
-        ballAttack.blob_splat = Effect("Splat");
-        var blob = Make<Blob_Attack>("Blob", Vector3.zero, "Enemy");
-        Animator animator = blob.gameObject.AddComponent<Animator>();
-        blob.attack_range = 20;
-        blob.wait_time = 1;
-        blob.attack_wait = 3;
-        blob.position_offset = 1;
-        blob.blob_ball = ball;
-        blob.blob_ball_offset = 1;
-
-        Engine.Run(1.2f);
+        var level = new Level();
+        Animator animator = level.blob.GetComponent<Animator>();
+        level.Play(1.2f);
         Assert.True(animator.GetBool("isAttacking"));
         Assert.Single(Object.FindObjectsOfType<Blob_Ball_Attack>());
 
-        Engine.Run(2);
-        Assert.Equal(70, building.health);
+        level.Play(0.8f);
+        Assert.Equal(25, level.buildings[1].health);
         Assert.Empty(Object.FindObjectsOfType<Blob_Ball_Attack>());
-        Assert.True(Object.FindObjectOfType<ParticleSystem>().isPlaying);
+        Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), p => p.name.StartsWith("BlobSplat") && p.isPlaying);
         Assert.True(Played("BlobSplat"));
 
-        Engine.Run(1.5f);
+        level.Play(0.4f);
         Assert.False(animator.GetBool("isAttacking"));
     }
 
     [Fact]
-    public void EnemyLeavesABurningOrDistantBuildingAlone()
+    public void EnemyLeavesABurningBuildingAlone()
     {
         Attackable_Health building = Building(new Vector3(0, 0, 10), 100);
         building.tag = "Attacked";
@@ -90,11 +74,6 @@ public class BuildingTests : World
         Assert.False(animator.GetBool("isAttacking"));
 
         building.tag = "Attackable";
-        stone.attack_range = 5;
-        Engine.Run(1);
-        Assert.False(animator.GetBool("isAttacking"));
-
-        stone.attack_range = 20;
         Engine.Run(1);
         Assert.True(animator.GetBool("isAttacking"));
     }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
@@ -10,17 +9,11 @@ public class MenuTests : World
     [Fact]
     public void AudioManagerGivesEachSoundASourceAndPlaysItByName()
     {
-        var group = new AudioMixerGroup();
-        var audio = new GameObject("Audio");
-        audio.SetActive(false);
-        var manager = audio.AddComponent<AudioManager>();
-        manager.mixerGroup = group;
-        manager.sounds = new[] { new Sound { name = "Theme", clip = new AudioClip(), loop = true, volumeVariance = 0.2f, pitchVariance = 0.4f } };
-        audio.SetActive(true);
+        AudioManager manager = Audio("Theme");
         AudioSource source = manager.sounds[0].source;
         Assert.Same(manager.sounds[0].clip, source.clip);
         Assert.True(source.loop);
-        Assert.Same(group, source.outputAudioMixerGroup);
+        Assert.Same(manager.mixerGroup, source.outputAudioMixerGroup);
 
         manager.Play("Theme");
         Assert.True(source.isPlaying);
@@ -41,94 +34,48 @@ public class MenuTests : World
     [Fact]
     public void MuteIsStoredForTheNextGameManager()
     {
-        Make<GameManager>("GameManager", Vector3.zero);
-        AudioManager audio = Audio();
-        audio.MuteButton = Make<Button>("Mute", Vector3.zero);
-        audio.UnMuteButton = Make<Button>("UnMute", Vector3.zero);
-        audio.Mute();
+        AudioManager audio = new MainMenu().audio;
+        audio.MuteButton.onClick.Invoke();
         Assert.True(AudioListener.pause);
         Assert.False(audio.MuteButton.gameObject.activeSelf);
         Assert.True(audio.UnMuteButton.gameObject.activeSelf);
         Assert.Equal(0, Make<GameManager>("GameManager", Vector3.zero).sound);
 
-        audio.UnMute();
+        audio.UnMuteButton.onClick.Invoke();
         Assert.False(AudioListener.pause);
         Assert.True(audio.MuteButton.gameObject.activeSelf);
         Assert.False(audio.UnMuteButton.gameObject.activeSelf);
         Assert.Equal(1, Make<GameManager>("GameManager", Vector3.zero).sound);
     }
 
-    static SwipeCaller Menu(Transform[] rocks)
-    {
-        Audio("MenuChange");
-        var camera = Make<Camera>("MainCamera", Vector3.zero);
-        camera.gameObject.AddComponent<AudioListener>();
-        var menu = camera.gameObject.AddComponent<SwipeCaller>();
-        menu.swipeControls = camera.gameObject.AddComponent<Swipe_Mechanics>();
-        menu.rocks = rocks;
-        return menu;
-    }
-
-    static void Swipe(float drag)
-    {
-        Input.SetMouse(true, new Vector3(500, 300));
-        Engine.Frame(0.1f);
-        Input.SetMouse(false, new Vector3(500 + drag, 300));
-        Engine.Run(0.3f);
-    }
-
     [Fact]
-    public void SwipesTurnTheMenuFromRockToRockWithinTheEnds()
+    public void IntroHidesTheMenuForFiveSecondsThenSwipesTurnItFromRockToRockWithinTheEnds()
     {
-        Transform[] rocks = Enumerable.Range(0, 3).Select(i => new GameObject("Rock").transform).ToArray();
-        for (int i = 0; i < 3; i++)
-        {
-            rocks[i].position = new Vector3(10 * i - 10, 0, 10);
-        }
-        SwipeCaller menu = Menu(rocks);
-        int Facing() => rocks.ToList().FindIndex(r => Vector3.Distance(r.position.normalized, menu.transform.forward) < 0.01f);
+        var menu = new MainMenu();
         Engine.Frame(0.1f);
-        Assert.Equal(1, Facing());
-
-        Swipe(-200);
-        Assert.Equal(2, Facing());
-        Assert.True(Played("MenuChange"));
-        Swipe(-200);
-        Assert.Equal(2, Facing());
-        Swipe(200);
-        Assert.Equal(1, Facing());
-        Swipe(200);
-        Swipe(200);
-        Assert.Equal(0, Facing());
-        Swipe(50);
-        Assert.Equal(0, Facing());
-    }
-
-    [Fact]
-    public void IntroHidesTheMenuForFiveSecondsAndShowsItsEnemies()
-    {
-        var canvas = new GameObject("Canvas");
-        var enemy = new GameObject("Enemy");
-        enemy.SetActive(false);
-        var movie = Make<AnimationMovieEnemy>("Movie", Vector3.zero);
-        movie.spawnTime = 2;
-        movie.enemies = new[] { enemy };
-        var intro = Make<AnimationCamera>("IntroCamera", Vector3.zero);
-        intro.gameObject.AddComponent<Camera>().enabled = false;
-        intro.mainMenuCanvas = canvas;
-        SwipeCaller menu = Menu(new[] { canvas.transform, canvas.transform });
-        intro.mainCamera = menu.GetComponent<Camera>();
-        Engine.Frame(0.1f);
-        Assert.False(canvas.activeSelf);
-        Assert.True(intro.GetComponent<Camera>().enabled);
-        Assert.False(intro.mainCamera.enabled || menu.enabled || menu.GetComponent<AudioListener>().enabled);
+        Assert.False(menu.canvas.activeSelf);
+        Assert.True(menu.intro.GetComponent<Camera>().enabled);
+        Assert.False(menu.mainCamera.enabled || menu.swipes.enabled || menu.mainCamera.GetComponent<AudioListener>().enabled);
         Engine.Run(2);
-        Assert.True(enemy.activeSelf);
-
+        Assert.True(menu.movieEnemy.activeSelf);
         Engine.Run(3);
-        Assert.True(canvas.activeSelf);
-        Assert.True(intro.mainCamera.enabled && menu.enabled && menu.GetComponent<AudioListener>().enabled);
-        Assert.True(intro == null);
+        Assert.True(menu.canvas.activeSelf);
+        Assert.True(menu.mainCamera.enabled && menu.swipes.enabled && menu.mainCamera.GetComponent<AudioListener>().enabled);
+        Assert.True(menu.intro == null);
+        Assert.Equal("Levels", menu.Facing());
+
+        menu.Swipe(-200);
+        Assert.Equal("Settings", menu.Facing());
+        Assert.True(Played("MenuChange"));
+        menu.Swipe(-200);
+        Assert.Equal("Settings", menu.Facing());
+        menu.Swipe(200);
+        Assert.Equal("Levels", menu.Facing());
+        menu.Swipe(200);
+        menu.Swipe(200);
+        Assert.Equal("Play", menu.Facing());
+        menu.Swipe(50);
+        Assert.Equal("Play", menu.Facing());
     }
 
     [Fact]

@@ -14,26 +14,16 @@ public abstract class World
         Engine.Reset();
     }
 
-    protected static T Make<T>(string name, Vector3 position, string tag = "Untagged") where T : Component
-    {
-        var g = new GameObject(name) { tag = tag };
-        g.transform.position = position;
-        return g.AddComponent<T>();
-    }
-
-    protected static GameObject Effect(string name)
-    {
-        GameObject effect = Engine.Prefab(name);
-        effect.AddComponent<ParticleSystem>();
-        return effect;
-    }
+    protected static T Make<T>(string name, Vector3 position, string tag = "Untagged") where T : Component => Level.Make<T>(name, position, tag);
+    protected static GameObject Effect(string name) => Level.Prefab(name, "Untagged", typeof(ParticleSystem));
 
     protected static AudioManager Audio(params string[] names)
     {
         var g = new GameObject("Audio");
         g.SetActive(false);
         var audio = g.AddComponent<AudioManager>();
-        audio.sounds = names.Select(n => new Sound { name = n }).ToArray();
+        audio.mixerGroup = new UnityEngine.Audio.AudioMixerGroup();
+        audio.sounds = names.Select(n => new Sound { name = n, clip = new AudioClip(), loop = true, volumeVariance = 0.2f, pitchVariance = 0.4f }).ToArray();
         g.SetActive(true);
         return audio;
     }

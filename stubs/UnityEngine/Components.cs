@@ -50,27 +50,13 @@ public class Renderer : Component
     public Material material;
 }
 
-public struct Touch
-{
-    public TouchPhase phase;
-    public Vector2 position;
-}
-
-public enum TouchPhase
-{
-    Began, Moved, Stationary, Ended, Canceled
-}
-
 // What a device would report; the host part sets it before each frame.
 public static class Input
 {
     static HashSet<string> buttons = new HashSet<string>();
     static bool mouseHeld, mouseDown, mouseUp;
-    public static Touch[] touches = new Touch[0];
     public static Vector3 mousePosition { get; private set; }
-    public static int touchCount => touches.Length;
 
-    public static Touch GetTouch(int index) => touches[index];
     public static bool GetButton(string buttonName) => buttons.Contains(buttonName);
     public static bool GetMouseButtonDown(int button) => mouseDown;
     public static bool GetMouseButtonUp(int button) => mouseUp;
@@ -100,7 +86,6 @@ public static class Input
     internal static void Reset()
     {
         buttons.Clear();
-        touches = new Touch[0];
         SetMouse(false, Vector3.zero);
         mouseUp = false;
     }

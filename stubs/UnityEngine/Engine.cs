@@ -87,20 +87,20 @@ public static class Engine
 
     internal static List<GameObject> Live() => objects.Where(g => g.Live).ToList();
 
+    // Start for the scripts that have not had it, then the message, as the engine does.
     static void Send(string message)
     {
-        foreach (GameObject g in Live())
+        foreach (string call in new[] { "Start", message })
         {
-            foreach (MonoBehaviour behaviour in g.components.OfType<MonoBehaviour>().ToList())
+            foreach (GameObject g in Live())
             {
-                if (behaviour.enabled && g.Live && !behaviour.started)
+                foreach (MonoBehaviour behaviour in g.components.OfType<MonoBehaviour>().ToList())
                 {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-                if (behaviour.enabled && g.Live && !behaviour.destroyed)
-                {
-                    behaviour.Call(message);
+                    if (behaviour.enabled && g.Live && !behaviour.destroyed && (call == message || !behaviour.started))
+                    {
+                        behaviour.started = true;
+                        behaviour.Call(call);
+                    }
                 }
             }
         }

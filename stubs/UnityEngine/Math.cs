@@ -34,19 +34,6 @@ public struct Vector3
     public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 }
 
-public struct Vector2
-{
-    public float x, y;
-
-    public Vector2(float x, float y)
-    {
-        this.x = x;
-        this.y = y;
-    }
-
-    public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-}
-
 public struct Quaternion
 {
     public float x, y, z, w;
