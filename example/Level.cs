@@ -200,7 +200,7 @@ public class Level
 
     public void Aim(Vector3 target)
     {
-        playerCam.transform.LookAt(new GameObject("Aim") { transform = { position = target } }.transform);
+        playerCam.transform.rotation = Quaternion.LookRotation(target - playerCam.transform.position);
     }
 
     public void Press(float seconds)

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : World
@@ -21,8 +20,10 @@ public class MenuTests : World
         Assert.InRange(source.pitch, 0.8f, 1.2f);
 
         var output = new StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
         System.Console.SetOut(output);
         manager.Play("Missing");
+        System.Console.SetOut(console);
         Assert.Contains("Sound: Missing not found!", output.ToString());
 
         AudioManager second = Audio("Theme");

@@ -165,7 +165,7 @@ public static class Engine
         {
             foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if ((field.IsPublic || field.IsDefined(typeof(SerializeField))))
+                if (field.IsPublic || field.IsDefined(typeof(SerializeField)))
                 {
                     yield return field;
                 }
