@@ -77,6 +77,8 @@ public class MenuTests : World
         Assert.Equal("Play", menu.Facing());
         menu.Swipe(50);
         Assert.Equal("Play", menu.Facing());
+        menu.Swipe(-200);
+        Assert.Equal("Levels", menu.Facing());
     }
 
     [Fact]
