@@ -24,6 +24,9 @@ public class Boomerang : MonoBehaviour
     public void OnEnable()
     {
         fireScript = FireButton.GetComponent<FireButton>();
+        // Each time the weapon is taken it marks and fires anew.
+        markingComplete = false;
+        firingComplete = false;
     }
 
     void Deactivate()
@@ -40,7 +43,7 @@ public class Boomerang : MonoBehaviour
         Ray ray = new Ray(playerCam.transform.position, playerCam.transform.forward);
         if (Physics.Raycast(ray, out hit, 1000))
         {
-            // Marking stays closed once complete, even after markers are used up.
+            // Marking stays closed once complete, even after markers are used up, until the next enable.
             if (marked.Count < maxAttacks && !markingComplete)
             {
                 if (hit.collider.tag == "Enemy" || hit.collider.tag == "Mage" || hit.collider.tag == "Attacked")

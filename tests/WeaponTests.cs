@@ -88,6 +88,13 @@ public class WeaponTests : World
         Assert.False(level.fireButton.GetComponent<FireButton>().isFiring);
         Assert.True(level.basicGun.activeSelf);
         Assert.False(level.boomerangHolder.activeSelf);
+
+        level.Take(level.boomerangHolder);
+        level.Aim(level.stoneThrower.transform.position + new Vector3(0, 0.5f, 0));
+        level.Play(0.2f);
+        Assert.Equal(1, Markers(level.stoneThrower));
+        level.Press(8);
+        Assert.True(level.stoneThrower == null);
     }
 
     [Fact]
