@@ -38,7 +38,7 @@ public class Automatic_Blaster : MonoBehaviour
                 // Integer range excludes 3, so muzzle_flash needs at least three entries.
                 int randomFlash = Random.Range(0, 3);
                 
-                GameObject muzzle_flash_instance = Instantiate(muzzle_flash[randomFlash], FX_spawnner.transform.position, FX_spawnner.transform.rotation) as GameObject;
+                GameObject muzzle_flash_instance = Instantiate(muzzle_flash[randomFlash], FX_spawnner.transform.position, FX_spawnner.transform.rotation);
                 ParticleSystem flash = muzzle_flash_instance.GetComponent<ParticleSystem>();
                 FindObjectOfType<AudioManager>().Play("FirstGun");
                 flash.Play();

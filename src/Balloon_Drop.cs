@@ -10,8 +10,8 @@ public class Balloon_Drop : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        GameObject bomb1 = Instantiate(bomb, transform.position, transform.rotation) as GameObject;
-        GameObject blob = Instantiate(splash, transform.position, transform.rotation) as GameObject;
+        GameObject bomb1 = Instantiate(bomb, transform.position, transform.rotation);
+        GameObject blob = Instantiate(splash, transform.position, transform.rotation);
         ParticleSystem burst = blob.GetComponent<ParticleSystem>();
         burst.Play();
         Destroy(gameObject);

@@ -23,7 +23,7 @@ public class Blob_Ball_Attack : MonoBehaviour
             if(health != null)
             {
                 health.TakeDamge(damage);
-                GameObject blob = Instantiate(blob_splat, transform.position, transform.rotation) as GameObject;
+                GameObject blob = Instantiate(blob_splat, transform.position, transform.rotation);
                 ParticleSystem burst = blob.GetComponent<ParticleSystem>();
                 FindObjectOfType<AudioManager>().Play("BlobSplat");
                 burst.Play();

@@ -59,7 +59,7 @@ public class Boomerang : MonoBehaviour
                     }
                     if (!isMarked)
                     {
-                        GameObject mark = Instantiate(marker, hit.point, marker.transform.rotation) as GameObject;
+                        GameObject mark = Instantiate(marker, hit.point, marker.transform.rotation);
                         // Parented so the marker follows its target and the hit check finds it as
                         // a child.
                         mark.transform.SetParent(hit.collider.transform);
