@@ -20,8 +20,7 @@ public class Air_Bomb : MonoBehaviour
 
     protected Collider[] AirBombEffect(Vector3 center, float radius)
     {
-        Collider[] hitColliders = Physics.OverlapSphere(center, radius);
-        return hitColliders;
+        return Physics.OverlapSphere(center, radius);
     }
 
     /// <summary>

@@ -49,7 +49,7 @@ public class Air_Strike : MonoBehaviour
         {
             Debug.Log("calling air strike");
             // The plane starts 100 units along negative x and 10 up from the camera.
-            GameObject plane_01 = Instantiate(airAttacker, playerCam.transform.position + new Vector3(-100 , 10, 0), airAttacker.transform.rotation);
+            Instantiate(airAttacker, playerCam.transform.position + new Vector3(-100 , 10, 0), airAttacker.transform.rotation);
             isTriggered = true;
             fireScript.WaitFire();
         }

@@ -10,7 +10,7 @@ public class Balloon_Drop : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        GameObject bomb1 = Instantiate(bomb, transform.position, transform.rotation);
+        Instantiate(bomb, transform.position, transform.rotation);
         GameObject blob = Instantiate(splash, transform.position, transform.rotation);
         ParticleSystem burst = blob.GetComponent<ParticleSystem>();
         burst.Play();

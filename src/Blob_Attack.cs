@@ -12,6 +12,6 @@ public class Blob_Attack : Attack_Attackables
     public override void Attack()
     {
         Vector3 position_add = new Vector3(0, blob_ball_offset, 0);
-        GameObject b_ball = Instantiate(blob_ball, transform.position + position_add, transform.rotation);
+        Instantiate(blob_ball, transform.position + position_add, transform.rotation);
     }
 }

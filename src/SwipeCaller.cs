@@ -16,7 +16,7 @@ public class SwipeCaller : MonoBehaviour
 
     private void Start()
     {
-        lookPosition = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
+        lookPosition = this.transform.position;
         // index starts at 1, so rocks needs at least two entries or this throws.
         this.transform.LookAt(rocks[index]);
     }
