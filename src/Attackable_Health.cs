@@ -68,7 +68,7 @@ public class Attackable_Health : MonoBehaviour
         UpdateHealthBar();
     }
 
-    public void TakeDamge(float amount)
+    public void TakeDamage(float amount)
     {
         health -= amount;
         UpdateHealthBar();

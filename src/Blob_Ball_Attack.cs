@@ -22,7 +22,7 @@ public class Blob_Ball_Attack : MonoBehaviour
             Attackable_Health health = other.gameObject.transform.GetComponent<Attackable_Health>();
             if(health != null)
             {
-                health.TakeDamge(damage);
+                health.TakeDamage(damage);
                 GameObject blob = Instantiate(blob_splat, transform.position, transform.rotation);
                 ParticleSystem burst = blob.GetComponent<ParticleSystem>();
                 FindObjectOfType<AudioManager>().Play("BlobSplat");

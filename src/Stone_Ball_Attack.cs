@@ -17,7 +17,7 @@ public class Stone_Ball_Attack : MonoBehaviour
 
             if (attackableTakeDamage != null)
             {
-                attackableTakeDamage.TakeDamge(damage);
+                attackableTakeDamage.TakeDamage(damage);
             }
         }
     }

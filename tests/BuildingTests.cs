@@ -19,11 +19,11 @@ public class BuildingTests : World
         building.attacked = new Material();
         Engine.Frame(0.1f);
 
-        building.TakeDamge(150);
+        building.TakeDamage(150);
         Assert.Equal(0.25f, building.currentHealthBar.rectTransform.localScale.x);
         Assert.Equal("25%", building.ratioText.text);
 
-        building.TakeDamge(50);
+        building.TakeDamage(50);
         Engine.Frame(0.1f);
         Assert.Equal("Attacked", building.tag);
         ParticleSystem[] fires = Object.FindObjectsOfType<ParticleSystem>();
