@@ -82,12 +82,12 @@ public class Attackable_Health : MonoBehaviour
         if (health <= 0 && !fire_added && !is_attacked)
         {
             // Random offsets in x and y only; z stays at the building's.
-            Vector3 fireRender_1 = new Vector3(Random.Range(max_hor, min_hor), Random.Range(max_ver, min_ver));
-            Vector3 fireRender_2 = new Vector3(Random.Range(max_hor, min_hor), Random.Range(max_ver, min_ver));
+            Vector3 fireOffset_1 = new Vector3(Random.Range(max_hor, min_hor), Random.Range(max_ver, min_ver));
+            Vector3 fireOffset_2 = new Vector3(Random.Range(max_hor, min_hor), Random.Range(max_ver, min_ver));
             if (fire != null)
             {
-                fire_object_1 = Instantiate(fire, transform.position + fireRender_1, transform.rotation);
-                fire_object_2 = Instantiate(fire, transform.position + fireRender_2, transform.rotation);
+                fire_object_1 = Instantiate(fire, transform.position + fireOffset_1, transform.rotation);
+                fire_object_2 = Instantiate(fire, transform.position + fireOffset_2, transform.rotation);
                 ParticleSystem fire_flash = fire_object_1.GetComponent<ParticleSystem>();
                 ParticleSystem fire_flash_2 = fire_object_2.GetComponent<ParticleSystem>();
                 fire_flash.Play();

@@ -15,11 +15,11 @@ public class Spawn_Colour_Ball : MonoBehaviour
 
     private void Update()
     {
-        Vector3 ObjectSize = new Vector3(x_offset, y_offset, z_offset);
+        Vector3 offset = new Vector3(x_offset, y_offset, z_offset);
         // The flag limits spawning to the first Update after Start.
         if (spawned == false)
         {
-            Instantiate(colour_ball, transform.position + ObjectSize, transform.rotation);
+            Instantiate(colour_ball, transform.position + offset, transform.rotation);
             spawned = true;
         }
     }

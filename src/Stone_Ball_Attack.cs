@@ -13,11 +13,11 @@ public class Stone_Ball_Attack : MonoBehaviour
         // else is ignored.
         if (other.gameObject.tag == "Attackable")
         {
-            Attackable_Health attackableTakeDamage = other.transform.GetComponent<Attackable_Health>();
+            Attackable_Health health = other.transform.GetComponent<Attackable_Health>();
 
-            if (attackableTakeDamage != null)
+            if (health != null)
             {
-                attackableTakeDamage.TakeDamage(damage);
+                health.TakeDamage(damage);
             }
         }
     }
